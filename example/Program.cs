@@ -8,6 +8,7 @@ using System.Xml;
 if (args.Length < 3)
 {
     Console.WriteLine("usage: dotnet run --project example -- <certificate.p12> <password> <output folder>");
+    Environment.ExitCode = 1;
     return;
 }
 
