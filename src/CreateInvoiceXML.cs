@@ -94,7 +94,7 @@ namespace eRacun.XML
             },
             StartDate = new StartDateType { Value = DateTime.Now },
             EndDate = new EndDateType { Value = DateTime.Now },
-        }; ;
+        };
 
         // The period is set here. The paymentTerms object built next is filled but never attached
         // to the invoice, so its notes do not appear in the XML.
@@ -293,7 +293,7 @@ namespace eRacun.XML
         // Element: InvoiceLine : grupiranje informacija specifičnih za retke računa
 
         InvoiceLineType[] invoiceLineTypeArray = new InvoiceLineType[1];
-        // This one-element array is replaced by the two-line list at line 451. LineCountNumeric is
+        // This one-element array is replaced by the two-line list below. LineCountNumeric is
         // set by hand to 2 and has to be kept equal to the number of lines added.
         invoiceLineTypeArray[0] = new InvoiceLineType();
         invoice.InvoiceLine = invoiceLineTypeArray;
@@ -496,7 +496,7 @@ namespace eRacun.XML
 
 
 
-        // This replaces the placeholder array set at line 273. Only the two lines in the list are
+        // This replaces the placeholder array set above. Only the two lines in the list are
         // serialized.
         invoice.InvoiceLine = invoiceLineTypeList.ToArray();
 
@@ -520,7 +520,7 @@ namespace eRacun.XML
             memoryStream.Position = 0;
 
             XmlDocument doc = new XmlDocument();
-            doc.Load((System.IO.Stream)memoryStream);
+            doc.Load(memoryStream);
 
             string strPrint = doc.InnerXml;
             // The result of this Replace is not passed on. The signer receives the bytes exactly
@@ -595,7 +595,7 @@ namespace eRacun.XML
             },
             StartDate = new StartDateType { Value = DateTime.Now },
             EndDate = new EndDateType { Value = DateTime.Now },
-        }; ;
+        };
 
         invoice.InvoicePeriod = new PeriodType[] {period};
 
@@ -773,7 +773,7 @@ namespace eRacun.XML
             FinancialInstitutionBranch = new BranchType { ID = new IDType { Value = "SWIFT/BUIC:" } }
         };
 
-        // This replaces the "VIRMAN" note set at line 699. Only "Platiti do navedenog datuma!" is
+        // This replaces the "VIRMAN" note set above. Only "Platiti do navedenog datuma!" is
         // serialized.
         paymentMeansType.InstructionNote = new InstructionNoteType[]
         {
@@ -996,7 +996,7 @@ namespace eRacun.XML
             memoryStream.Position = 0;
 
             XmlDocument doc = new XmlDocument();
-            doc.Load((System.IO.Stream)memoryStream);
+            doc.Load(memoryStream);
 
             string strPrint = doc.InnerXml;
             string strPrintCorrect = strPrint.Replace("\\\"", "");
@@ -1068,7 +1068,7 @@ namespace eRacun.XML
             },
             StartDate = new StartDateType { Value = DateTime.Now },
             EndDate = new EndDateType { Value = DateTime.Now },
-        }; ;
+        };
 
         invoice.InvoicePeriod = new PeriodType[] {period};
 
@@ -1472,7 +1472,7 @@ namespace eRacun.XML
             memoryStream.Position = 0;
 
             XmlDocument doc = new XmlDocument();
-            doc.Load((System.IO.Stream)memoryStream);
+            doc.Load(memoryStream);
 
             string strPrint = doc.InnerXml;
             string strPrintCorrect = strPrint.Replace("\\\"", "");
@@ -1548,7 +1548,7 @@ namespace eRacun.XML
             },
             StartDate = new StartDateType { Value = DateTime.Now },
             EndDate = new EndDateType { Value = DateTime.Now },
-        }; ;
+        };
 
         invoice.InvoicePeriod = new PeriodType[] { period };
 
@@ -1928,7 +1928,7 @@ namespace eRacun.XML
             memoryStream.Position = 0;
 
             XmlDocument doc = new XmlDocument();
-            doc.Load((System.IO.Stream)memoryStream);
+            doc.Load(memoryStream);
 
             string strPrint = doc.InnerXml;
             string strPrintCorrect = strPrint.Replace("\\\"", "");
