@@ -522,11 +522,6 @@ namespace eRacun.XML
             XmlDocument doc = new XmlDocument();
             doc.Load(memoryStream);
 
-            string strPrint = doc.InnerXml;
-            // The result of this Replace is not passed on. The signer receives the bytes exactly
-            // as serialized.
-            string strPrintCorrect = strPrint.Replace("\\\"", "");
-
             // factoryImpl is created but not used later in this method.
             com.sun.org.apache.xalan.@internal.xsltc.trax.TransformerFactoryImpl factoryImpl = new com.sun.org.apache.xalan.@internal.xsltc.trax.TransformerFactoryImpl();
 
@@ -997,9 +992,6 @@ namespace eRacun.XML
 
             XmlDocument doc = new XmlDocument();
             doc.Load(memoryStream);
-
-            string strPrint = doc.InnerXml;
-            string strPrintCorrect = strPrint.Replace("\\\"", "");
 
             com.sun.org.apache.xalan.@internal.xsltc.trax.TransformerFactoryImpl factoryImpl = new com.sun.org.apache.xalan.@internal.xsltc.trax.TransformerFactoryImpl();
 
@@ -1474,9 +1466,6 @@ namespace eRacun.XML
             XmlDocument doc = new XmlDocument();
             doc.Load(memoryStream);
 
-            string strPrint = doc.InnerXml;
-            string strPrintCorrect = strPrint.Replace("\\\"", "");
-
             com.sun.org.apache.xalan.@internal.xsltc.trax.TransformerFactoryImpl factoryImpl = new com.sun.org.apache.xalan.@internal.xsltc.trax.TransformerFactoryImpl();
 
             //sign the document with eracun-signature-1.1.0-jar-with-dependencies.jar
@@ -1488,7 +1477,6 @@ namespace eRacun.XML
             XmlDocument XMLDoc = new XmlDocument();
             string str = System.Text.Encoding.UTF8.GetString(signedUblInvoice);
             XMLDoc.LoadXml(str);
-            string strPrintCorrect2 = XMLDoc.InnerXml;
 
            return signedUblInvoice;
         }
@@ -1930,9 +1918,6 @@ namespace eRacun.XML
             XmlDocument doc = new XmlDocument();
             doc.Load(memoryStream);
 
-            string strPrint = doc.InnerXml;
-            string strPrintCorrect = strPrint.Replace("\\\"", "");
-
             com.sun.org.apache.xalan.@internal.xsltc.trax.TransformerFactoryImpl factoryImpl = new com.sun.org.apache.xalan.@internal.xsltc.trax.TransformerFactoryImpl();
 
             //sign the document with eracun-signature-1.1.0-jar-with-dependencies.jar
@@ -1944,7 +1929,6 @@ namespace eRacun.XML
             XmlDocument XMLDoc = new XmlDocument();
             string str = System.Text.Encoding.UTF8.GetString(signedUblInvoice);
             XMLDoc.LoadXml(str);
-            string strPrintCorrect2 = XMLDoc.InnerXml;
 
             return signedUblInvoice;
         }
