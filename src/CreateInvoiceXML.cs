@@ -185,18 +185,18 @@ namespace eRacun.XML
         // Element: AccountingSupplierParty
         SupplierPartyType supplierPartyType = new SupplierPartyType();
 
-        PartyLegalEntityType partyLegalEntitiyS = new PartyLegalEntityType { CompanyLegalForm = new CompanyLegalFormType { Value = "doo" } };
+        PartyLegalEntityType partyLegalEntityS = new PartyLegalEntityType { CompanyLegalForm = new CompanyLegalFormType { Value = "doo" } };
 
         CompanyIDType companyIdSpec = new CompanyIDType { Value = "84124662289" };
 
-        partyLegalEntitiyS.CompanyID = companyIdSpec;
-        partyLegalEntitiyS.RegistrationName = new RegistrationNameType { Value = "Lumora d.o.o" };
+        partyLegalEntityS.CompanyID = companyIdSpec;
+        partyLegalEntityS.RegistrationName = new RegistrationNameType { Value = "Lumora d.o.o" };
 
         supplierPartyType.Party = new PartyType()
         {
             PartyLegalEntity = new PartyLegalEntityType[]
             {
-                partyLegalEntitiyS
+                partyLegalEntityS
             },
             PartyName = new PartyNameType[]
              {
@@ -367,9 +367,8 @@ namespace eRacun.XML
             taxTotalType
         };
 
-        // C62 is the UN/ECE Recommendation 20 unit code for "one". Despite the variable's name, it
-        // is used as unitCode and not as a currency.
-        string currencyCode = "C62"; // Kod
+        // C62 is the UN/ECE Recommendation 20 unit code for "one", used as the quantities' unitCode.
+        string quantityUnitCode = "C62"; // Kod
         List<InvoiceLineType> invoiceLineTypeList = new List<InvoiceLineType>();
 
 		// Element: ID
@@ -383,7 +382,7 @@ namespace eRacun.XML
 		invoiceLineType = new InvoiceLineType
         {
             ID = new IDType { Value = "1" },
-            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = currencyCode },
+            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = quantityUnitCode },
             LineExtensionAmount = new LineExtensionAmountType { Value = 32, currencyID = currency },
             AllowanceCharge = new AllowanceChargeType[]
             {
@@ -416,7 +415,7 @@ namespace eRacun.XML
                         BaseAmount = new BaseAmountType { Value = 40, currencyID = currency }
                     }
                 },
-                BaseQuantity = new BaseQuantityType { unitCode = currencyCode, Value = 1 }
+                BaseQuantity = new BaseQuantityType { unitCode = quantityUnitCode, Value = 1 }
             }, // Jedinična cijena
             Item = new ItemType()
             {
@@ -445,7 +444,7 @@ namespace eRacun.XML
         invoiceLineType = new InvoiceLineType
         {
             ID = new IDType { Value = "2" },
-            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = currencyCode },
+            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = quantityUnitCode },
             LineExtensionAmount = new LineExtensionAmountType { Value = 32, currencyID = currency },
             AllowanceCharge = new AllowanceChargeType[]
             {
@@ -472,7 +471,7 @@ namespace eRacun.XML
                         BaseAmount = new BaseAmountType { Value = 40, currencyID = currency }
                     }
                 },
-                BaseQuantity = new BaseQuantityType { unitCode = currencyCode, Value = 1 }
+                BaseQuantity = new BaseQuantityType { unitCode = quantityUnitCode, Value = 1 }
             }, // Jedinična cijena
             Item = new ItemType()
             {
@@ -512,8 +511,8 @@ namespace eRacun.XML
         // signer gets ToArray. ToArray returns the whole buffer whatever the position is.
         using (MemoryStream memoryStream = new MemoryStream())
         {
-            XmlSerializer xmlDocs1 = new XmlSerializer(typeof(InvoiceType));
-            xmlDocs1.Serialize(memoryStream, invoice, nameSpace);
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(InvoiceType));
+            xmlSerializer.Serialize(memoryStream, invoice, nameSpace);
 
             // The position is reset after Serialize leaves it at the end. Without the reset,
             // doc.Load would read nothing and fail.
@@ -675,18 +674,18 @@ namespace eRacun.XML
         // Element: AccountingSupplierParty
         SupplierPartyType supplierPartyType = new SupplierPartyType();
 
-        PartyLegalEntityType partyLegalEntitiyS = new PartyLegalEntityType { CompanyLegalForm = new CompanyLegalFormType { Value = "doo" } };
+        PartyLegalEntityType partyLegalEntityS = new PartyLegalEntityType { CompanyLegalForm = new CompanyLegalFormType { Value = "doo" } };
 
         CompanyIDType companyIdSpec = new CompanyIDType { Value = "84124662289" };
 
-        partyLegalEntitiyS.CompanyID = companyIdSpec;
-        partyLegalEntitiyS.RegistrationName = new RegistrationNameType { Value = "Lumora d.o.o" };
+        partyLegalEntityS.CompanyID = companyIdSpec;
+        partyLegalEntityS.RegistrationName = new RegistrationNameType { Value = "Lumora d.o.o" };
 
         supplierPartyType.Party = new PartyType()
         {
             PartyLegalEntity = new PartyLegalEntityType[]
             {
-                partyLegalEntitiyS
+                partyLegalEntityS
             },
             PartyName = new PartyNameType[]
              {
@@ -856,7 +855,7 @@ namespace eRacun.XML
             taxTotalType
         };
 
-        string currencyCode = "C62"; // Kod
+        string quantityUnitCode = "C62"; // Kod
         List<InvoiceLineType> invoiceLineTypeList = new List<InvoiceLineType>();
 
             // Element: ID
@@ -870,7 +869,7 @@ namespace eRacun.XML
             invoiceLineType = new InvoiceLineType
         {
             ID = new IDType { Value = "1" },
-            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = currencyCode },
+            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = quantityUnitCode },
             LineExtensionAmount = new LineExtensionAmountType { Value = 32, currencyID = currency },
             AllowanceCharge = new AllowanceChargeType[]
             {
@@ -898,7 +897,7 @@ namespace eRacun.XML
                         BaseAmount = new BaseAmountType { Value = 40, currencyID = currency }
                     }
                 },
-                BaseQuantity = new BaseQuantityType { unitCode = currencyCode, Value = 1 }
+                BaseQuantity = new BaseQuantityType { unitCode = quantityUnitCode, Value = 1 }
             }, // Jedinična cijena
             Item = new ItemType()
             {
@@ -924,7 +923,7 @@ namespace eRacun.XML
         invoiceLineType = new InvoiceLineType
         {
             ID = new IDType { Value = "2" },
-            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = currencyCode },
+            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = quantityUnitCode },
             LineExtensionAmount = new LineExtensionAmountType { Value = 32, currencyID = currency },
             AllowanceCharge = new AllowanceChargeType[]
             {
@@ -951,7 +950,7 @@ namespace eRacun.XML
                         BaseAmount = new BaseAmountType { Value = 40, currencyID = currency }
                     }
                 },
-                BaseQuantity = new BaseQuantityType { unitCode = currencyCode, Value = 1 }
+                BaseQuantity = new BaseQuantityType { unitCode = quantityUnitCode, Value = 1 }
             }, // Jedinična cijena
             Item = new ItemType()
             {
@@ -985,8 +984,8 @@ namespace eRacun.XML
 
         using (MemoryStream memoryStream = new MemoryStream())
         {
-            XmlSerializer xmlDocs1 = new XmlSerializer(typeof(InvoiceType));
-            xmlDocs1.Serialize(memoryStream, invoice, nameSpace);
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(InvoiceType));
+            xmlSerializer.Serialize(memoryStream, invoice, nameSpace);
 
             memoryStream.Position = 0;
 
@@ -1147,12 +1146,12 @@ namespace eRacun.XML
         SupplierPartyType supplierPartyType = new SupplierPartyType();
 
         // This CompanyLegalForm holds free text and not a short form like "doo".
-        PartyLegalEntityType partyLegalEntitiyS = new PartyLegalEntityType { CompanyLegalForm = new CompanyLegalFormType { Value = "Lumora doo upisan je u trgovačkom sudu u" } };
+        PartyLegalEntityType partyLegalEntityS = new PartyLegalEntityType { CompanyLegalForm = new CompanyLegalFormType { Value = "Lumora doo upisan je u trgovačkom sudu u" } };
 
         CompanyIDType companyIdSpec = new CompanyIDType { Value = "84124662289" };
 
-        partyLegalEntitiyS.CompanyID = companyIdSpec;
-        partyLegalEntitiyS.RegistrationName = new RegistrationNameType { Value = "Lumora d.o.o" };
+        partyLegalEntityS.CompanyID = companyIdSpec;
+        partyLegalEntityS.RegistrationName = new RegistrationNameType { Value = "Lumora d.o.o" };
 
 
 
@@ -1169,7 +1168,7 @@ namespace eRacun.XML
         };
         supplierPartyType.Party.PartyLegalEntity = new PartyLegalEntityType[]
             {
-                partyLegalEntitiyS
+                partyLegalEntityS
             };
         supplierPartyType.Party.PartyName = new PartyNameType[]
          {
@@ -1368,7 +1367,7 @@ namespace eRacun.XML
             taxTotalType
         };
 
-        string currencyCode = "C62"; // Kod
+        string quantityUnitCode = "C62"; // Kod
         List<InvoiceLineType> invoiceLineTypeList = new List<InvoiceLineType>();
 
         // Element: ID
@@ -1382,7 +1381,7 @@ namespace eRacun.XML
         invoiceLineType = new InvoiceLineType
         {
             ID = new IDType { Value = "1" },
-            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = currencyCode },
+            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = quantityUnitCode },
             LineExtensionAmount = new LineExtensionAmountType { Value = 32, currencyID = currency },
             AllowanceCharge = new AllowanceChargeType[]
             {
@@ -1401,7 +1400,7 @@ namespace eRacun.XML
             Price = new PriceType
             {
                 PriceAmount = new PriceAmountType { Value = 32, currencyID = currency },
-                BaseQuantity = new BaseQuantityType { unitCode = currencyCode, Value = 1 }
+                BaseQuantity = new BaseQuantityType { unitCode = quantityUnitCode, Value = 1 }
             }, // Jedinična cijena
             Item = new ItemType()
             {
@@ -1422,13 +1421,13 @@ namespace eRacun.XML
         invoiceLineType = new InvoiceLineType
         {
             ID = new IDType { Value = "2" },
-            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = currencyCode },
+            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = quantityUnitCode },
             LineExtensionAmount = new LineExtensionAmountType { Value = 50, currencyID = currency },
 
             Price = new PriceType
             {
                 PriceAmount = new PriceAmountType { Value = 50, currencyID = currency },
-                BaseQuantity = new BaseQuantityType { unitCode = currencyCode, Value = 1 }
+                BaseQuantity = new BaseQuantityType { unitCode = quantityUnitCode, Value = 1 }
             }, // Jedinična cijena
             
             Item = new ItemType()
@@ -1458,8 +1457,8 @@ namespace eRacun.XML
 
         using (MemoryStream memoryStream = new MemoryStream())
         {
-            XmlSerializer xmlDocs1 = new XmlSerializer(typeof(InvoiceType));
-            xmlDocs1.Serialize(memoryStream, invoice, nameSpace);
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(InvoiceType));
+            xmlSerializer.Serialize(memoryStream, invoice, nameSpace);
 
             memoryStream.Position = 0;
 
@@ -1622,14 +1621,14 @@ namespace eRacun.XML
         // Element: PartyIdentification : Oznaka partnera 
         SupplierPartyType supplierPartyType = new SupplierPartyType();
 
-        PartyLegalEntityType partyLegalEntitiyS = new PartyLegalEntityType { CompanyLegalForm = new CompanyLegalFormType { Value = "Lumora doo upisan je u trgovačkom sudu u" } };
+        PartyLegalEntityType partyLegalEntityS = new PartyLegalEntityType { CompanyLegalForm = new CompanyLegalFormType { Value = "Lumora doo upisan je u trgovačkom sudu u" } };
 
         // The legal-entity CompanyID is HR-prefixed here, unlike the non-VAT method. The VAT tax
         // scheme below uses the same HR number.
         CompanyIDType companyIdSpec = new CompanyIDType { Value = "HR84124662289" };
 
-        partyLegalEntitiyS.CompanyID = companyIdSpec;
-        partyLegalEntitiyS.RegistrationName = new RegistrationNameType { Value = "Lumora d.o.o" };
+        partyLegalEntityS.CompanyID = companyIdSpec;
+        partyLegalEntityS.RegistrationName = new RegistrationNameType { Value = "Lumora d.o.o" };
 
         supplierPartyType.Party = new PartyType();
         supplierPartyType.Party.PartyIdentification = new PartyIdentificationType[]
@@ -1641,7 +1640,7 @@ namespace eRacun.XML
         };
         supplierPartyType.Party.PartyLegalEntity = new PartyLegalEntityType[]
             {
-                partyLegalEntitiyS
+                partyLegalEntityS
             };
         supplierPartyType.Party.PartyName = new PartyNameType[]
          {
@@ -1825,7 +1824,7 @@ namespace eRacun.XML
             taxTotalType
         };
 
-        string currencyCode = "C62"; // Kod
+        string quantityUnitCode = "C62"; // Kod
         List<InvoiceLineType> invoiceLineTypeList = new List<InvoiceLineType>();
 
         // Element: ID
@@ -1839,7 +1838,7 @@ namespace eRacun.XML
         invoiceLineType = new InvoiceLineType
         {
             ID = new IDType { Value = "1" },
-            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = currencyCode },
+            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = quantityUnitCode },
             LineExtensionAmount = new LineExtensionAmountType { Value = 32, currencyID = currency },
             AllowanceCharge = new AllowanceChargeType[]
             {
@@ -1855,7 +1854,7 @@ namespace eRacun.XML
             Price = new PriceType
             {
                 PriceAmount = new PriceAmountType { Value = 32, currencyID = currency },
-                BaseQuantity = new BaseQuantityType { unitCode = currencyCode, Value = 1 }
+                BaseQuantity = new BaseQuantityType { unitCode = quantityUnitCode, Value = 1 }
             }, // Jedinična cijena
             Item = new ItemType()
             {
@@ -1876,12 +1875,12 @@ namespace eRacun.XML
         invoiceLineType = new InvoiceLineType
         {
             ID = new IDType { Value = "2" },
-            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = currencyCode },
+            InvoicedQuantity = new InvoicedQuantityType { Value = 1, unitCode = quantityUnitCode },
             LineExtensionAmount = new LineExtensionAmountType { Value = 50, currencyID = currency },
             Price = new PriceType
             {
                 PriceAmount = new PriceAmountType { Value = 50, currencyID = currency },
-                BaseQuantity = new BaseQuantityType { unitCode = currencyCode, Value = 1 }
+                BaseQuantity = new BaseQuantityType { unitCode = quantityUnitCode, Value = 1 }
             }, // Jedinična cijena
             Item = new ItemType()
             {
@@ -1910,8 +1909,8 @@ namespace eRacun.XML
 
         using (MemoryStream memoryStream = new MemoryStream())
         {
-            XmlSerializer xmlDocs1 = new XmlSerializer(typeof(InvoiceType));
-            xmlDocs1.Serialize(memoryStream, invoice, nameSpace);
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(InvoiceType));
+            xmlSerializer.Serialize(memoryStream, invoice, nameSpace);
 
             memoryStream.Position = 0;
 
