@@ -271,7 +271,7 @@ namespace eRacun.XML
             new InstructionNoteType { Value = "VIRMAN"}
         };
 
-        // Under UNTDID 4461, 30 is a credit transfer. The other methods use 42 instead.
+        // Under UNTDID 4461, 30 is a credit transfer, as in the second method. The last two use 42.
         paymentMeansType.PaymentMeansCode = new PaymentMeansCodeType { Value = "30" };
 
         // Element: PayeeFinancialAccount
